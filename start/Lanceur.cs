@@ -168,14 +168,14 @@ public class Lanceur {
 		GameObject canvas = objet ("Canvas", camera);
 		objet ("Vignette", canvas);
 		GameObject fondu = objet ("FadeScreen", canvas);
-		RestartScript restart = fondu.AddComponent<RestartScript> ();
+		fondu.AddComponent<RestartScript> ();
 		cam.fadeScreen = fondu.AddComponent<Animator> ();
-		cam.fadeScreen.AddParameterEvent ("Fade", true, restart.Restart);
-		cam.fadeScreen.AddParameterEvent ("FadeMenu", true, restart.Menu);
+		cam.fadeScreen.AddParameterEvent ("Fade", true, "Restart");
+		cam.fadeScreen.AddParameterEvent ("FadeMenu", true, "Menu");
 		GameObject options = objet ("Options");
 		OptionsScript os = options.AddComponent<OptionsScript> ();
 		cam.options = options.AddComponent<Animator> ();
-		cam.options.AddParameterEvent ("OptionsIn", false, os.disable);
+		cam.options.AddParameterEvent ("OptionsIn", false, "disable");
 		toggle (objet ("Music", options), os.enableMusic);
 		toggle (objet ("Effect", options), os.enableEffect);
 		bouton ("Retour", cam.optionClick, options);
@@ -203,7 +203,7 @@ public class Lanceur {
 		ts.option = cam.optionButton.gameObject;
 		Text texteTuto = texte ("TutoText", tuto);
 		TutoTextScript tts = texteTuto.gameObject.AddComponent<TutoTextScript> ();
-		texteTuto.gameObject.AddComponent<Animator> ().AddParameterEvent ("Visible", false, tts.nextText);
+		texteTuto.gameObject.AddComponent<Animator> ().AddParameterEvent ("Visible", false, "nextText");
 		tts.nextTextGO = bouton ("Next", tts.clickToContinue, tuto).gameObject;
 
 		GameObject menuTheme = objet ("ThemeMenu");
@@ -226,7 +226,7 @@ public class Lanceur {
 
 		GameObject intro = objet ("Intro");
 		IntroScipt i = intro.AddComponent<IntroScipt> ();
-		intro.AddComponent<Animator> ().AddParameterEvent ("start", true, i.StartEnd);
+		intro.AddComponent<Animator> ().AddParameterEvent ("start", true, "StartEnd");
 		intro.AddComponent<Button> ().onClick.AddListener (i.start);
 		i.vignette = objet ("Vignette", intro);
 		i.background = objet ("Background", intro);

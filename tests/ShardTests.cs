@@ -176,7 +176,9 @@ public class ShardTests {
 		faire ("tap", "themes");
 		Assert.Contains ("menu ouvert : 1[x] 2[ ] 3[-]", ecran);
 		Assert.Contains ("Boutons : Theme (sorti),", ecran);
-		faire ("theme 3", "theme 2");
+		faire ("theme 3");
+		Assert.Equal (1, PlayerPrefs.GetInt ("ThemeInUse", 1));
+		faire ("theme 2");
 		Assert.Equal (2, PlayerPrefs.GetInt ("ThemeInUse"));
 		Assert.Contains ("1[ ] 2[x] 3[-]", ecran);
 		Assert.Contains ("Fond : theme 2", ecran);
