@@ -223,16 +223,18 @@ public class ShardTests {
 	public void ValeurMaxMonteLeNiveauEtRenumeroteTout () {
 		lancer (1, ("Tuto", 1));
 		faire ("tap", "play");
-		// trois 5 côte à côte sur la planche : la valeur juste sous le max
 		Number[,] g = (Number[,])typeof (GridScript).GetField ("grid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (GameObject.Find ("Main Camera").GetComponent<GridScript> ());
-		for (int x = 0; x < 3; x++)
-			g [x, 0].val = 5;
-		int s = score ();
-		faire ("drag 0,0 1,0 2,0");
-		Assert.Equal (s + 5 * 3, score ());
-		int[,] affiche = grille ();
-		foreach (int[] k in cases (affiche))
-			Assert.Equal (g [k [0], k [1]].val + 1, affiche [k [0], k [1]]);
+		for (int niveau = 1; niveau <= 2; niveau++) {
+			// trois 5 côte à côte sur la planche : la valeur juste sous le max, à chaque niveau
+			for (int x = 0; x < 3; x++)
+				g [x, 0].val = 5;
+			int s = score ();
+			faire ("drag 0,0 1,0 2,0");
+			Assert.Equal (s + (5 + niveau - 1) * 3, score ());
+			int[,] affiche = grille ();
+			foreach (int[] k in cases (affiche))
+				Assert.Equal (g [k [0], k [1]].val + niveau, affiche [k [0], k [1]]);
+		}
 	}
 
 	[Fact]
