@@ -119,10 +119,8 @@ public class Lanceur {
 				}
 				e.Append ("\n");
 			}
-		e.Append ("Boutons :");
-		foreach (Button b in UnityEngine.Object.FindObjectsOfType<Button> ())
-			if (visible (b.gameObject))
-				e.Append (" " + b.gameObject.name + sorti (b.gameObject) + (b.interactable && b.enabled ? "" : " (inactif)") + ",");
+		e.Append ("Boutons : " + string.Join (", ", UnityEngine.Object.FindObjectsOfType<Button> ().Where (b => visible (b.gameObject))
+			.Select (b => b.gameObject.name + sorti (b.gameObject) + (b.interactable && b.enabled ? "" : " (inactif)"))));
 		string themes = "";
 		e.Append ("\nOptions " + (GameObject.Find ("Options").GetComponent<Animator> ().GetBool ("OptionsIn") ? "sorties" : "rentrées") + " :");
 		foreach (Toggle t in UnityEngine.Object.FindObjectsOfType<Toggle> ()) {

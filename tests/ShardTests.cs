@@ -84,7 +84,7 @@ public class ShardTests {
 		Assert.Contains ("Credit (inactif)", ecran);
 		faire ("tap");
 		Assert.DoesNotContain ("Intro", ecran);
-		Assert.Contains ("BestScore : 120\nTotalScore : 300\nBoutons : Option, Theme, Play,", ecran);
+		Assert.Contains ("BestScore : 120\nTotalScore : 300\nBoutons : Option, Theme, Play\n", ecran);
 	}
 
 	[Fact]
@@ -102,7 +102,7 @@ public class ShardTests {
 		faire ("next");
 		Assert.Equal (1, PlayerPrefs.GetInt ("Tuto"));
 		Assert.DoesNotContain ("Intro", ecran);
-		Assert.Contains ("Boutons : Option, Theme, Play,", ecran);
+		Assert.Contains ("Boutons : Option, Theme, Play\n", ecran);
 		Assert.Contains ("Music[x] Effect[x], la musique joue", ecran);
 	}
 
@@ -122,7 +122,7 @@ public class ShardTests {
 		Assert.Equal (score (), PlayerPrefs.GetInt ("TotalScore"));
 		Assert.Equal (score (), PlayerPrefs.GetInt ("BestScore"));
 		Assert.Contains ("BestScore : " + score (), ecran);
-		Assert.Contains ("Boutons : Option (inactif), Restart, Menu,", ecran);
+		Assert.Contains ("Boutons : Option (inactif), Restart, Menu\n", ecran);
 	}
 
 	[Fact]
@@ -137,7 +137,7 @@ public class ShardTests {
 		finir ();
 		faire ("menu");
 		Assert.Contains ("scène 0", ecran);
-		Assert.Contains ("Boutons : Option, Theme, Play,", ecran);
+		Assert.Contains ("Boutons : Option, Theme, Play\n", ecran);
 	}
 
 	[Fact]
@@ -150,14 +150,14 @@ public class ShardTests {
 		faire ("restart");
 		Assert.Contains ("ad shown", log.ToString ());
 		Assert.Equal (0, PlayerPrefs.GetInt ("CurrentAdCount"));
-		Assert.Contains ("Boutons : Option,", ecran);
+		Assert.Contains ("Boutons : Option\n", ecran);
 	}
 
 	[Fact]
 	public void OptionsSortentEtCoupentMusiqueEtEffet () {
 		lancer (1, ("Tuto", 1));
 		faire ("tap", "options");
-		Assert.Contains ("Boutons : Retour, Option (inactif),", ecran);
+		Assert.Contains ("Boutons : Retour, Option (inactif), Theme, Play\n", ecran);
 		faire ("music", "effect");
 		Assert.Equal (0, PlayerPrefs.GetInt ("MusicON"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("EffectON"));
@@ -175,7 +175,7 @@ public class ShardTests {
 		lancer (1, ("Tuto", 1), ("BestScore", 200));
 		faire ("tap", "themes");
 		Assert.Contains ("menu ouvert : 1[x] 2[ ] 3[-]", ecran);
-		Assert.Contains ("Boutons : Theme (sorti),", ecran);
+		Assert.Contains ("Boutons : Theme (sorti)\n", ecran);
 		faire ("theme 3");
 		Assert.Equal (1, PlayerPrefs.GetInt ("ThemeInUse", 1));
 		faire ("theme 2");
