@@ -45,7 +45,7 @@ public class Lanceur {
 			case "play": cliquer ("Play"); break;
 			case "themes": cliquer ("Theme"); break;
 			case "theme": cliquer ("Theme " + mots [1]); break;
-			case "options": cliquer (GameObject.Find ("Options").GetComponent<Animator> ().GetBool ("OptionsIn") ? "Retour" : "Option"); break;
+			case "options": cliquer (optionsSorties () ? "Retour" : "Option"); break;
 			case "music": cliquer ("Music"); break;
 			case "effect": cliquer ("Effect"); break;
 			case "drag": glisser (mots.Skip (1).Select (c => c.Split (',').Select (int.Parse).ToArray ()).ToArray ()); break;
@@ -93,7 +93,11 @@ public class Lanceur {
 		GameObject parent = go.transform.parent == null ? null : go.transform.parent.gameObject;
 		if (parent != null && parent.name == "MenuDeFin")
 			return parent.GetComponent<Animator> ().enabled;
-		return parent == null || parent.name != "Options" || parent.GetComponent<Animator> ().GetBool ("OptionsIn");
+		return parent == null || parent.name != "Options" || optionsSorties ();
+	}
+
+	static bool optionsSorties () {
+		return GameObject.Find ("Options").GetComponent<Animator> ().GetBool ("OptionsIn");
 	}
 
 	// un bouton du menu que ButtonAppearScript a fait sortir
@@ -122,7 +126,7 @@ public class Lanceur {
 		e.Append ("Boutons : " + string.Join (", ", UnityEngine.Object.FindObjectsOfType<Button> ().Where (b => visible (b.gameObject))
 			.Select (b => b.gameObject.name + sorti (b.gameObject) + (b.interactable && b.enabled ? "" : " (inactif)"))));
 		string themes = "";
-		e.Append ("\nOptions " + (GameObject.Find ("Options").GetComponent<Animator> ().GetBool ("OptionsIn") ? "sorties" : "rentrées") + " :");
+		e.Append ("\nOptions " + (optionsSorties () ? "sorties" : "rentrées") + " :");
 		foreach (Toggle t in UnityEngine.Object.FindObjectsOfType<Toggle> ()) {
 			string etat = t.isOn ? "[x]" : t.interactable ? "[ ]" : "[-]";
 			ThemeScript theme = t.GetComponent<ThemeScript> ();

@@ -57,7 +57,8 @@ public class ShardTests {
 	static int[][] chaine () {
 		int[,] g = grille ();
 		int[] c = cases (g).First (k => voisinsEgaux (g, k).Length >= 2);
-		return new[] { voisinsEgaux (g, c) [0], c, voisinsEgaux (g, c) [1] };
+		int[][] voisins = voisinsEgaux (g, c);
+		return new[] { voisins [0], c, voisins [1] };
 	}
 
 	static string glisser (int[][] cases) {
