@@ -259,6 +259,10 @@ public class ShardTests {
 		faire ("tap", "play");
 		Assert.True (finir () < 8);
 		Assert.DoesNotContain ("sauv", log.ToString ());
+		// secours permis sur la planche morte, mais le doigt se lève sans case choisie
+		for (int i = 0; i < 9; i++)
+			faire ("drag");
+		Assert.DoesNotContain ("Exception", log.ToString ());
 		lancer (1, ("Tuto", 1));
 		faire ("tap", "play");
 		Assert.True (finir () > 8);

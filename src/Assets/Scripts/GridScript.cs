@@ -251,7 +251,7 @@ public class GridScript : MonoBehaviour {
 		linkList.Clear ();
 
 
-		if(finDePartie() && allowedResetSpawn){
+		if(finDePartie() && allowedResetSpawn && nombreX.Count > 0){
 			allowedResetSpawn = false;
 			Debug.Log("sauveé !");
 			Number n = new Number (grid [nombreX [nombreX.Count - 1],nombreY[nombreY.Count-1]]);
