@@ -110,7 +110,7 @@ public class GridScript : MonoBehaviour {
 	//Création d'un nouveau nombre d'un certaint type
 	public virtual void nouveauNombre (int x,int y){
 		grid [x, y].nouveauNombre ();
-		GameObject prefab = (GameObject)Instantiate (nombre);
+		GameObject prefab = Instantiate (nombre);
 		prefab.transform.position = new Vector3 ((x * (tailleNombre + espaceEntreNombre) - 1.5f * (tailleNombre + espaceEntreNombre))
 		                                         //x
 		                                         , (y * (tailleNombre + espaceEntreNombre) + jeu.transform.position.y)   //y
@@ -313,7 +313,7 @@ public class GridScript : MonoBehaviour {
 	}
 
 	private void addLink(GameObject oldGo,GameObject newGo, GameObject firstGo){
-		GameObject linkGO = (GameObject)Instantiate(link);
+		GameObject linkGO = Instantiate(link);
 		linkGO.GetComponent<linkScript> ().coloriser (firstGo);
 		linkGO.GetComponent<linkScript> ().init (oldGo, newGo);
 		linkList.Add (linkGO);
