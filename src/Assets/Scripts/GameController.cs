@@ -9,11 +9,7 @@ using UnityEngine;
 public static class GameController {
 
 	public static int nouvelleValeurRecherche(int score){
-		int ret = 0;
-
-		ret = Random.Range (1, 10);
-
-		return ret;
+		return Random.Range (1, 10);
 	}
 
 

@@ -324,11 +324,9 @@ public class GridScript : MonoBehaviour {
 	}
 
 	private bool finDePartie(){
-		bool ret = false;
 		for (int i =0; i<GRID_SIZE;i++){
 			for (int j=0;j<GRID_SIZE;j++){
-				ret=(coupAdjacentPossible(i,j));
-				if (ret)
+				if (coupAdjacentPossible(i,j))
 					return false;
 			}
 		}
