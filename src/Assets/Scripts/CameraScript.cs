@@ -12,7 +12,7 @@ public class CameraScript : MonoBehaviour {
 
 	bool inOption;
 	bool optionMoving;
-	PlayerPrefScipt bestScore;
+	PlayerPrefScipt playerPref;
 
 	public Animator options;
 	public Animator menuDeFin;
@@ -30,7 +30,7 @@ public class CameraScript : MonoBehaviour {
 		options.enabled = false;
 		if(menuDeFin != null)
 			menuDeFin.enabled = false;
-		bestScore = GameObject.Find ("PlayerPref").GetComponent<PlayerPrefScipt>();
+		playerPref = GameObject.Find ("PlayerPref").GetComponent<PlayerPrefScipt>();
 		vignette = this.transform.FindChild("Canvas").FindChild("Vignette").gameObject;
 		fade = this.transform.FindChild("Canvas").FindChild("FadeScreen").gameObject;
 
@@ -77,7 +77,7 @@ public class CameraScript : MonoBehaviour {
 	public void finDeParte(){
 		// lance l'animation de fin
 		anim.enabled = true;
-		bestScore.setBestScore ();
+		playerPref.setBestScore ();
 		fin = true;
 
 		optionButton.interactable = false;
@@ -85,7 +85,7 @@ public class CameraScript : MonoBehaviour {
 
 	private void menuFin(){
 		menuDeFin.enabled = true;
-		int score = bestScore.getNumberOfUnlockedTheme ();
+		int score = playerPref.getNumberOfUnlockedTheme ();
 		int number=PlayerPrefs.GetInt("NumberOfUnlockedTheme",1);
 		if (score > number) {
 			//Afficher le texte du nombre de Theme de plus disponible
