@@ -85,12 +85,12 @@ public class CameraScript : MonoBehaviour {
 
 	private void menuFin(){
 		menuDeFin.enabled = true;
-		int score = playerPref.getNumberOfUnlockedTheme ();
+		int nbThemeDebloque = playerPref.getNumberOfUnlockedTheme ();
 		int number=PlayerPrefs.GetInt("NumberOfUnlockedTheme",1);
-		if (score > number) {
+		if (nbThemeDebloque > number) {
 			//Afficher le texte du nombre de Theme de plus disponible
 			congrats.text= "New Theme Unlocked";
-			PlayerPrefs.SetInt("NumberOfUnlockedTheme",score);	
+			PlayerPrefs.SetInt("NumberOfUnlockedTheme",nbThemeDebloque);	
 		}
 		fin = false;
 	}
